@@ -111,8 +111,6 @@ namespace TALDANEX.Entities.LineStyleEntity
             m_CellAngle = brValue.ReadDouble();
             m_CellAngleMode = (EnumCellAngleMode)brValue.ReadInt32();
             m_SymbolName = brValue.ReadString();
-            UnicodeReader urValue = new UnicodeReader(Value);
-            m_SymbolName = urValue.ReadString();
         }
 
         /// <summary>序列化对象到指定的二进制流</summary>

@@ -173,7 +173,7 @@ namespace TALDANEX.Entities.LineStyleEntity
         /// <param name="AStream">二进制流</param>
         public override void SaveToStream(Stream AStream)
         {
-            BinaryWriter bwValue = new UnicodeWriter(AStream);
+            BinaryWriter bwValue = new AnsiEncodingWriter(AStream);
             int i;
             int Count;
             Count = m_FStrokeInfos.Count;

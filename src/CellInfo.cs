@@ -517,6 +517,7 @@ namespace TALDANEX.Entities.LineStyleEntity
         {
             BinaryWriter bwValue = new AnsiEncodingWriter(AStream);
             int Count = m_FStrokes.Count;
+            bwValue.Write(m_MetaClassName);
             // The count is followed by each stroke in list order. Every stroke writes itself to
             // the same stream.
             bwValue.Write(Count);

@@ -368,7 +368,7 @@ namespace TALDANEX.Entities.LineStyleEntity
             // Fields are read in the order SaveToStream writes them: entirety, object ID, meta
             // class name, stroke infos, three flags, width, name. Reordering one side breaks every
             // later field.
-            this.m_IsEntirety = (EntiretyTypeEnum)taldanexValue.ReadInt16();
+            this.m_IsEntirety = (EntiretyTypeEnum)taldanexValue.ReadInt32();
             this.m_ObjectID = taldanexValue.ReadAnsiString();
             this.m_MetaClassName = taldanexValue.ReadAnsiString();
             // The stroke infos are read from the same underlying stream in the middle of this

@@ -539,19 +539,19 @@ public class Stroke:GeneralObject
 			// The reader and the embedded entities share AStream. Each nested LoadFromStream must
 			// consume exactly its own bytes, or every later field is read from the wrong position.
 			BinaryReader reader = new AnsiEncodingReader(AStream);
-			m_IsEntirety = (EntiretyTypeEnum)reader.ReadInt16();
+			m_IsEntirety = (EntiretyTypeEnum)reader.ReadInt32();
 			m_ObjectID= reader.ReadString();
 			m_MetaClassName = reader.ReadString();
 			((EntityObject)m_Pairs).LoadFromStream(AStream);
 			m_Color= reader.ReadInt32();
-			m_StartWidth= reader.ReadInt32();
-			m_EndWidth = reader.ReadInt32();
-			m_VarSegmentPos= reader.ReadInt32();
-			m_CellSize= reader.ReadDouble();
+			m_StartWidth= reader.ReadDouble();
+			m_EndWidth = reader.ReadDouble();
 			((EntityObject)m_CellLineStart).LoadFromStream(AStream);
 			((EntityObject)m_CellLineEnd).LoadFromStream(AStream);
 			((EntityObject)m_CellPolylineStart).LoadFromStream( AStream);
 			((EntityObject)m_CellPolylineEnd).LoadFromStream( AStream);
+			m_VarSegmentPos= reader.ReadInt32();
+			m_CellSize= reader.ReadDouble();
 			// Name is the final field in the record.
 			m_Name= reader.ReadString();
 		}

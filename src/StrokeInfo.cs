@@ -360,7 +360,7 @@ public class StrokeInfo:GeneralObject
 			// Field order must stay IsEntirety, ObjectID, MetaClassName, StrokeName, StrokePos,
 			// matching SaveToStream. Reordering shifts every later field.
 			BinaryReader reader = new AnsiEncodingReader(AStream);
-			m_IsEntirety = (EntiretyTypeEnum)reader.ReadInt16();
+			m_IsEntirety = (EntiretyTypeEnum)reader.ReadInt32();
 			m_ObjectID= reader.ReadString();
 			m_MetaClassName = reader.ReadString();
 			m_StrokeName = reader.ReadString();

@@ -148,13 +148,13 @@ namespace TALDANEX.Entities.LineStyleEntity
         /// <param name="AStream">流</param>
         public override void LoadFromStream(Stream AStream)
         {
-            // Read layout is a meta class name string, an Int32 count, then the entries. The name
-            // is read only to move past it, and m_MetaClassName is left unchanged.
+            // Read layout is a meta class name string, an Int32 count, then the entries.
             BinaryReader brValue = new AnsiEncodingReader(AStream);
             StrokeInfo temp;
             string strMetaClassname;
             int Count;
             strMetaClassname = brValue.ReadString();
+            m_MetaClassName = strMetaClassname;
             Count = brValue.ReadInt32();
             // The list is cleared only after the header is read, so an exception while reading the
             // header leaves the old entries in place.
@@ -177,6 +177,7 @@ namespace TALDANEX.Entities.LineStyleEntity
             int i;
             int Count;
             Count = m_FStrokeInfos.Count;
+            bwValue.Write(m_MetaClassName);
             // The count is followed by each entry in list order. Every entry writes itself to the
             // same stream.
             bwValue.Write(Count);

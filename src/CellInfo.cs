@@ -467,9 +467,7 @@ namespace TALDANEX.Entities.LineStyleEntity
         {
             get
             {
-                // This needs a boxed int. Names and other integer types are accepted only by
-                // Delete and Insert.
-                return m_FStrokes[(int)Index];
+                return m_FStrokes[GetIntIndex(Index)];
             }
         }
         #endregion

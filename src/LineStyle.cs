@@ -74,41 +74,41 @@ namespace TALDANEX.Entities.LineStyleEntity
 
         #region  GetValueByAttr 根据指定的名称返回自定义属性的属性值
         /// <summary>线型类所独有的方法</summary>
-        public void GetValueByAttr(string Name, object[,] Properties)
+        public object GetValueByAttr(string Name, object[,] Properties)
         {
             int i;
-            object[,] Value = null;
+            object Value = null;
 
             // Properties is read as a two-row table: row 0 holds attribute names and row 1 holds
             // their values, one column per attribute.
             object[] Names = new object[Properties.GetUpperBound(1) + 1];
-            for (int j = 0; j < Properties.GetUpperBound(1); j++)
+            for (int j = 0; j <= Properties.GetUpperBound(1); j++)
             {
                 Names[j] = Properties[0, j];
             }
             int m = Names.GetLowerBound(0);
             int n = Names.GetUpperBound(0);
-            for (i = m; i < n; i++)
+            for (i = m; i <= n; i++)
             {
                 if (String.Compare((string)Names[i], Name) == 0)
                 {
-                    Value = (object[,])Properties[1, i];
+                    Value = Properties[1, i];
                 }
             }
+            return Value;
         }
         #endregion
 
         #region SetValueByAttr 设置指定的自定义属性
-        public void SetValueByAttr(string Name, object[,] Properties)
+        public void SetValueByAttr(string Name, object[,] Properties, object Value)
         {
             int i;
-            object[,] Value = null;
 
             // Uses the same two-row layout as GetValueByAttr: names in row 0, values in row 1.
             object[] Names = new object[Properties.GetUpperBound(1) + 1];
             object[] Values = new object[Properties.GetUpperBound(1) + 1];
 
-            for (int j = 0; j < Properties.GetUpperBound(1); j++)
+            for (int j = 0; j <= Properties.GetUpperBound(1); j++)
             {
                 Names[j] = Properties[0, j];
                 Values[j] = Properties[1, j];
@@ -116,14 +116,14 @@ namespace TALDANEX.Entities.LineStyleEntity
 
             int m = Names.GetLowerBound(0);
             int n = Names.GetUpperBound(0);
-            for (i = m; i < n; i++)
+            for (i = m; i <= n; i++)
             {
                 if (String.Compare((string)Names[i], Name) == 0)
                 {
                     Values[i] = Value;
                 }
             }
-            for (int l = 0; l < Values.GetUpperBound(0); l++)
+            for (int l = 0; l <= Values.GetUpperBound(0); l++)
             {
                 Properties[1, l] = Values[l];
             }
@@ -138,7 +138,7 @@ namespace TALDANEX.Entities.LineStyleEntity
         public override object GetAttrByName(string AttrName)
         {
             // Names are matched without regard to case, through ToUpper. Names not listed here go
-            // to the custom properties and return null.
+            // to the custom properties and return what SetAttrByName kept there.
             switch (AttrName.ToUpper())
             {
                 case "ISENTIRETY":
@@ -173,8 +173,7 @@ namespace TALDANEX.Entities.LineStyleEntity
                 case "WIDTH":
                     return Width;
                 default:
-                    m_Properties.GetProperties();
-                    return null; 
+                    return m_Properties.GetProperties(); 
             }
         }
         #endregion
@@ -298,14 +297,14 @@ namespace TALDANEX.Entities.LineStyleEntity
             int nCount;
             int i;
             BinaryWriter bwValue = new AnsiEncodingWriter(AStream);
-            object[] Names = new object[Value.GetUpperBound(0) + 1];
-            object[] Values = new object[Value.GetUpperBound(0) + 1];
+            object[] Names = new object[Value.GetUpperBound(1) + 1];
+            object[] Values = new object[Value.GetUpperBound(1) + 1];
             nCount = -1;
             if (!(Value is object))
             {
                 bwValue.Write(nCount);
             }
-            for (int m = Value.GetLowerBound(0); m <= Value.GetLowerBound(0) + 1; m++)
+            for (int m = Value.GetLowerBound(1); m <= Value.GetUpperBound(1); m++)
             {
                 Names[m] = Value[0, m];
                 Values[m] = Value[1, m];
@@ -314,19 +313,17 @@ namespace TALDANEX.Entities.LineStyleEntity
             {
                 bwValue.Write(nCount);
             }
-            nCount = Value.GetUpperBound(0) - Value.GetLowerBound(0);
+            nCount = Value.GetUpperBound(1) - Value.GetLowerBound(1) + 1;
             if (nCount < 0)
             {
                 bwValue.Write(nCount);
             }
             bwValue.Write(nCount);
             i = 0;
-            while (i <= nCount)
+            while (i < nCount)
             {
-                BinaryFormatter msbinaryFmt=new BinaryFormatter();//二进制工人 
-                tmpStream = new MemoryStream();
-                msbinaryFmt.Serialize(tmpStream, Names[i]);
-                msbinaryFmt.Serialize(tmpStream, Values[i]);
+                bwValue.Write(Convert.ToString(Names[i]));
+                bwValue.Write(Convert.ToString(Values[i]));
                 i++;
             }
 
@@ -337,18 +334,18 @@ namespace TALDANEX.Entities.LineStyleEntity
         /// <summary>从输入流读取自定义属性</summary>
         /// <remarks>自定义属性包括属性名称和属性值</remarks>
         ///<param name="AStream">指定的流</param>
-        public void ReadPropertiesFromIStream(Stream AStream, object[,] Value)
+        public void ReadPropertiesFromIStream(Stream AStream, ref object[,] Value)
         {
             BinaryReader brValue = new AnsiEncodingReader(AStream);
             int i;
-            short Count;
-            Count = brValue.ReadInt16();
+            int Count;
+            Count = brValue.ReadInt32();
+            if (Count < 0) return;
             string[] Names = new string[Count];
             string[] Values = new string[Count];
             Value = new object[2, Count];
-            if (Count < 0) return;
             i = 0;
-            while (i < Value.GetUpperBound(0) + 1)
+            while (i < Value.GetUpperBound(1) + 1)
             {
                 Names[i] = brValue.ReadString();
                 Value[0, i] = Names[i];

@@ -166,9 +166,7 @@ namespace TALDANEX.Entities.LineStyleEntity
         {
             get
             {
-                // This needs a boxed int. Unlike Delete and Insert, it takes no names and no other
-                // integer types.
-                return m_LineStyles[(int)Index];
+                return m_LineStyles[GetIntIndex(Index)];
             }
         }
         #endregion

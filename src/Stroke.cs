@@ -261,19 +261,20 @@ public class Stroke:GeneralObject
 		/// </summary>
 		/// <param name="Name">属性组常量</param>
 		/// <param name="Properties">属性组</param>
-		public void GetValueByAttr(string Name, object[,] Properties)
+		public object GetValueByAttr(string Name, object[,] Properties)
 		{
-			object[,] Result = null;
+			object Result = null;
 			object[] Keys = new object[Properties.GetUpperBound(1) + 1];
-			for (int i = 0; i < Properties.GetUpperBound(1); i++)
+			for (int i = 0; i <= Properties.GetUpperBound(1); i++)
 			{
 				Keys[i] = Properties[0, i];
 			}
-			for (int i = Keys.GetLowerBound(0); i < Keys.GetUpperBound(0); i++)
+			for (int i = Keys.GetLowerBound(0); i <= Keys.GetUpperBound(0); i++)
 			{
 				if (string.Compare((string)Keys[i], Name)==0) 
-				Result =(object[,]) Properties[1, i];
+				Result = Properties[1, i];
 			}
+			return Result;
 		}
 
 		/// <summary>
@@ -281,22 +282,21 @@ public class Stroke:GeneralObject
 		/// </summary>
 		/// <param name="Name">属性组常量</param>
 		/// <param name="Properties">属性组</param>
-		public void SetValueByAttr(string Name, object[,] Properties)
+		public void SetValueByAttr(string Name, object[,] Properties, object Value)
 		{
-			object[,] Result = null;
 			object[] Keys = new object[Properties.GetUpperBound(1) + 1];
 			object[] Values= new object[Properties.GetUpperBound(1) + 1];
-			for (int i = 0; i < Properties.GetUpperBound(1); i++)
+			for (int i = 0; i <= Properties.GetUpperBound(1); i++)
 			{
 				Keys[i] = Properties[0, i];
 				Values[i] = Properties[1, i];
 			}
-			for (int i = Keys.GetLowerBound(0); i < Keys.GetUpperBound(0); i++)
+			for (int i = Keys.GetLowerBound(0); i <= Keys.GetUpperBound(0); i++)
 			{
 				if (string.Compare((string)Keys[i], Name)==0) 
-					Values[i] = Result;
+					Values[i] = Value;
 			}
-			for (int i = 0; i < Values.GetUpperBound(0); i++)
+			for (int i = 0; i <= Values.GetUpperBound(0); i++)
 			{
 				Properties[1, i] =Values[i];
 			}
@@ -359,10 +359,9 @@ public class Stroke:GeneralObject
 					return CellSize;
 				case "NAME":
 					return Name;
-				// Unknown names are handed to m_Properties and always yield null.
+				// Unknown names are handed to m_Properties, which returns what SetAttrByName kept.
 				default : 
-					(m_Properties).GetProperties();
-					return null;
+					return (m_Properties).GetProperties();
 			}
 			
 		}
@@ -467,14 +466,14 @@ public class Stroke:GeneralObject
 
 			// Deal With CustomProperties 
 			//Deal With Properties
-			object[] tmpArray = new object[Value.GetUpperBound(0) + 1]; 
-			object[] tmpArray2 = new object[Value.GetUpperBound(0) + 1];
+			object[] tmpArray = new object[Value.GetUpperBound(1) + 1]; 
+			object[] tmpArray2 = new object[Value.GetUpperBound(1) + 1];
 
 			// encode -1 for no CustomProperties 
 			size = -1;
 			if (! Value.GetType().IsArray) 
 				pWriter.Write(size);
-			for ( int j= 0; j <= Value.GetLowerBound(0)+1; j++)
+			for ( int j= 0; j <= Value.GetUpperBound(1); j++)
 			{
 				tmpArray[j] =	Value[0, j];
 				tmpArray2[j] =  Value[1, j];
@@ -483,16 +482,14 @@ public class Stroke:GeneralObject
 				pWriter.Write(size);
 
 			// otherwise, write length and then CustomProperties 
-			size = Value.GetUpperBound(0) - Value.GetLowerBound(0);
+			size = Value.GetUpperBound(1) - Value.GetLowerBound(1) + 1;
 			if (size < 0) 
 				pWriter.Write(size);
 			pWriter.Write(size);
-			for (length = 0; length <= size; ++length) 
+			for (length = 0; length < size; ++length) 
 			{
-				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter CustomProperties = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-				tmpStream = new MemoryStream();
-				CustomProperties.Serialize(tmpStream, tmpArray[length]);
-				CustomProperties.Serialize(tmpStream, tmpArray2[length]);
+				pWriter.Write(Convert.ToString(tmpArray[length]));
+				pWriter.Write(Convert.ToString(tmpArray2[length]));
 			}
 		}
 
@@ -502,19 +499,19 @@ public class Stroke:GeneralObject
 		/// <param name="AStream">读出的流</param>
 		/// <param name="Value">自定义属性的值</param>
 		//当没有自定义属性的时候使用
-		public void ReadPropertiesFromIStream(Stream AStream, object[,] Value)
+		public void ReadPropertiesFromIStream(Stream AStream, ref object[,] Value)
 		{
-			// Reads a 16-bit entry count, then a name and a value string per entry.
+			// Reads a 32-bit entry count, then a name and a value string per entry.
 			BinaryReader pWriter = new AnsiEncodingReader(AStream);
 			int i;
-			int count= pWriter.ReadInt16() ;
-			string[] Attr = new string[count];
-			string[] AttrValue = new string[count];
-			Value = new object[2,count];
+			int count= pWriter.ReadInt32() ;
 			if (count <0)
 			{
 				return;
 			}
+			string[] Attr = new string[count];
+			string[] AttrValue = new string[count];
+			Value = new object[2,count];
 			for ( i = 0; i < Value.GetUpperBound(1) + 1; i++)
 			{
 				Attr[i] = pWriter.ReadString();
@@ -579,8 +576,7 @@ public class Stroke:GeneralObject
 			((EntityObject)m_CellPolylineEnd).SaveToStream( AStream);
 			writer.Write((int)m_VarSegmentPos);
 			writer.Write(m_CellSize);
-			// The (string) cast is only a type hint; BinaryWriter.Write(string) throws on a null
-			// name.
+			// The (string) cast is only a type hint; AnsiEncodingWriter writes a null name as "".
 			writer.Write((string)m_Name);
 		}
 #endregion

@@ -137,21 +137,22 @@ public class StrokeInfo:GeneralObject
 		/// </summary>
 		/// <param name="Name">属性组常量</param>
 		/// <param name="Properties">属性组</param>
-		public void GetValueByAttr(string Name, object[,] Properties)
+		public object GetValueByAttr(string Name, object[,] Properties)
 		{
 			// Keys are taken from row 0 of Properties and matched against Name with an ordinal,
 			// case-sensitive compare.
-			object[,] Result = null;
+			object Result = null;
 			object[] Keys = new object[Properties.GetUpperBound(1) + 1];
-			for (int i = 0; i < Properties.GetUpperBound(1); i++)
+			for (int i = 0; i <= Properties.GetUpperBound(1); i++)
 			{
 				Keys[i] = Properties[0, i];
 			}
-			for (int i = Keys.GetLowerBound(0); i < Keys.GetUpperBound(0); i++)
+			for (int i = Keys.GetLowerBound(0); i <= Keys.GetUpperBound(0); i++)
 			{
 				if (string.Compare((string)Keys[i], Name)==0) 
-				Result =(object[,]) Properties[1, i];
+				Result = Properties[1, i];
 			}
+			return Result;
 		}
 
 		/// <summary>
@@ -159,24 +160,23 @@ public class StrokeInfo:GeneralObject
 		/// </summary>
 		/// <param name="Name">属性组常量</param>
 		/// <param name="Properties">属性组</param>
-		public void SetValueByAttr(string Name, object[,] Properties)
+		public void SetValueByAttr(string Name, object[,] Properties, object Value)
 		{
 			// Row 0 of Properties holds the names and row 1 the values. A name equal to Name has
-			// its value slot set to Result.
-			object[,] Result = null;
+			// its value slot set to Value.
 			object[] Keys = new object[Properties.GetUpperBound(1) + 1];
 			object[] Values= new object[Properties.GetUpperBound(1) + 1];
-			for (int i = 0; i < Properties.GetUpperBound(1); i++)
+			for (int i = 0; i <= Properties.GetUpperBound(1); i++)
 			{
 				Keys[i] = Properties[0, i];
 				Values[i] = Properties[1, i];
 			}
-			for (int i = Keys.GetLowerBound(0); i < Keys.GetUpperBound(0); i++)
+			for (int i = Keys.GetLowerBound(0); i <= Keys.GetUpperBound(0); i++)
 			{
 				if (string.Compare((string)Keys[i], Name)==0) 
-					Values[i] = Result;
+					Values[i] = Value;
 			}
-			for (int i = 0; i < Values.GetUpperBound(0); i++)
+			for (int i = 0; i <= Values.GetUpperBound(0); i++)
 			{
 			Properties[1, i] =Values[i];
 			}
@@ -213,11 +213,10 @@ public class StrokeInfo:GeneralObject
 					return StrokeName;
 				case "STROKEPOS":
 					return StrokePos;
-				// Any name not listed here goes to m_Properties, and the caller always receives
-				// null.
+				// Any name not listed here goes to m_Properties, and the caller receives what
+				// SetAttrByName kept there.
 				default : 
-					(m_Properties).GetProperties();
-					return null;
+					return (m_Properties).GetProperties();
 			}
 			
 		}
@@ -285,14 +284,14 @@ public class StrokeInfo:GeneralObject
 
 			// Deal With CustomProperties 
 			//Deal With Properties
-			object[] tmpArray = new object[Value.GetUpperBound(0) + 1]; 
-			object[] tmpArray2 = new object[Value.GetUpperBound(0) + 1];
+			object[] tmpArray = new object[Value.GetUpperBound(1) + 1]; 
+			object[] tmpArray2 = new object[Value.GetUpperBound(1) + 1];
 
 			// encode -1 for no CustomProperties 
 			size = -1;
 			if (! Value.GetType().IsArray) 
 				pWriter.Write(size);
-			for ( int j= 0; j <= Value.GetLowerBound(0)+1; j++)
+			for ( int j= 0; j <= Value.GetUpperBound(1); j++)
 			{
 				tmpArray[j] =	Value[0, j];
 				tmpArray2[j] =  Value[1, j];
@@ -301,17 +300,14 @@ public class StrokeInfo:GeneralObject
 				pWriter.Write(size);
 
 			// otherwise, write length and then CustomProperties 
-			size = Value.GetUpperBound(0) - Value.GetLowerBound(0);
+			size = Value.GetUpperBound(1) - Value.GetLowerBound(1) + 1;
 			if (size < 0) 
 				pWriter.Write(size);
 			pWriter.Write(size);
-			for (length = 0; length <= size; ++length) 
+			for (length = 0; length < size; ++length) 
 			{
-				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter CustomProperties = new 
-					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-				tmpStream = new MemoryStream();
-				CustomProperties.Serialize(tmpStream, tmpArray[length]);
-				CustomProperties.Serialize(tmpStream, tmpArray2[length]);
+				pWriter.Write(Convert.ToString(tmpArray[length]));
+				pWriter.Write(Convert.ToString(tmpArray2[length]));
 			}
 		}
 
@@ -321,20 +317,20 @@ public class StrokeInfo:GeneralObject
 		/// <param name="AStream">读出的流</param>
 		/// <param name="Value">自定义属性的值</param>
 		//当没有自定义属性的时候使用
-		public void ReadPropertiesFromIStream(Stream AStream, object[,] Value)
+		public void ReadPropertiesFromIStream(Stream AStream, ref object[,] Value)
 		{
-			// The property block starts with a 16-bit count, followed by name and value string
+			// The property block starts with a 32-bit count, followed by name and value string
 			// pairs in that order.
 			BinaryReader pWriter = new AnsiEncodingReader(AStream);
 			int i;
-			int count= pWriter.ReadInt16() ;
-			string[] Attr = new string[count];
-			string[] AttrValue = new string[count];
-			Value = new object[2,count];
+			int count= pWriter.ReadInt32() ;
 			if (count <0)
 			{
 				return;
 			}
+			string[] Attr = new string[count];
+			string[] AttrValue = new string[count];
+			Value = new object[2,count];
 			// Each entry reads a name string and then a value string, and the order must match the
 			// writer.
 			for ( i = 0; i < Value.GetUpperBound(1) + 1; i++)
@@ -379,7 +375,7 @@ public class StrokeInfo:GeneralObject
 			writer.Write((int)m_IsEntirety);
 			writer.Write((string)m_ObjectID);
 			writer.Write((string)m_MetaClassName);
-			// m_StrokeName is written without a cast; BinaryWriter.Write(string) throws on null.
+			// m_StrokeName is written without a cast; AnsiEncodingWriter writes null as "".
 			writer.Write(m_StrokeName);
 			writer.Write((double)m_StrokePos);
 		}

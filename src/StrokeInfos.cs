@@ -129,9 +129,7 @@ namespace TALDANEX.Entities.LineStyleEntity
         {
             get
             {
-                // This needs a boxed int. Delete and Insert also accept IDs and other integer
-                // types, but this does not.
-                return m_FStrokeInfos[(int)Index];
+                return m_FStrokeInfos[GetIntIndex(Index)];
             }
         }
         #endregion

@@ -74,6 +74,33 @@ public class AttributeTests
             byte[] bytes = (byte[])item.GetAttrByName("CustomProperties");
             PropertiesObject properties = (PropertiesObject)new BinaryFormatter().Deserialize(new MemoryStream(bytes));
             Assert.Equal("survey", properties.GetProperties());
+            Assert.Equal("survey", item.GetAttrByName("Owner"));
+        }
+    }
+
+    [Fact]
+    public void PropertyTablesWriteReadAndSetByName()
+    {
+        foreach (dynamic item in new GeneralObject[] { new LineStyle(), new Stroke(), new StrokeInfo() })
+        {
+            object[,] table = { { "Owner", "Layer", "Scale" }, { "survey", "roads", 2 } };
+            MemoryStream stream = new MemoryStream();
+            item.WritePropertiesToIStream(stream, table);
+            item.WritePropertiesToIStream(stream, new object[2, 0]);
+            new BinaryWriter(stream).Write(-1);
+            stream.Position = 0;
+            object[,] read = null, empty = null, none = null;
+            item.ReadPropertiesFromIStream(stream, ref read);
+            item.ReadPropertiesFromIStream(stream, ref empty);
+            item.ReadPropertiesFromIStream(stream, ref none);
+            Assert.Equal(stream.Length, stream.Position);
+            Assert.Equal(new object[] { "Owner", "survey", "Layer", "roads", "Scale", "2" }, new object[] { read[0, 0], read[1, 0], read[0, 1], read[1, 1], read[0, 2], read[1, 2] });
+            Assert.Empty(empty);
+            Assert.Null(none);
+            item.SetValueByAttr("Scale", read, 3);
+            Assert.Equal(3, item.GetValueByAttr("Scale", read));
+            Assert.Equal("roads", item.GetValueByAttr("Layer", read));
+            Assert.Null(item.GetValueByAttr("None", read));
         }
     }
 

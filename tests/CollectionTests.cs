@@ -5,7 +5,7 @@ using Xunit;
 
 public class CollectionTests
 {
-    /// <summary>Appends "A" and "B", inserts "C" before the key of "B", deletes "A" by ID and "B" by a short position.</summary>
+    /// <summary>Appends "A" and "B", inserts "C" before the key of "B", deletes "A" by ID and "B" by a short position, reads "C" by ID and a long position.</summary>
     private static void FindsByPositionAndKey(CollectionObject Items, Func<string, GeneralObject> Make, Func<GeneralObject, string> Key)
     {
         Items.Append(Make("A"));
@@ -15,6 +15,8 @@ public class CollectionTests
         Items.Delete((short)1);
         Assert.Equal(1, Items.Count);
         Assert.Equal("id-C", Items[0].ObjectID);
+        Assert.Same(Items[0], Items["id-C"]);
+        Assert.Same(Items[0], Items[(long)0]);
         Assert.Equal("E_NOOBJECTOFINDEX_MSG", Assert.Throws<Exception>(() => Items.Delete("none")).Message);
         Assert.Equal("E_ERRORINDEXTYPE_MSG", Assert.Throws<Exception>(() => Items.Insert(0.0, Make("D"))).Message);
         Assert.Equal(1, Items.Count);

@@ -106,6 +106,19 @@ public class StreamTests
     }
 
     [Fact]
+    public void NewEntitiesSaveWithoutNames()
+    {
+        LineStyles styles = new LineStyles();
+        styles.Append(new LineStyle());
+        ((LineStyle)styles[0]).StrokeInfos.Append(new StrokeInfo());
+        Assert.Equal("", ((LineStyle)LoadBack(styles)[0]).Name);
+        Strokes strokes = new Strokes();
+        strokes.Append(new Stroke());
+        ((Stroke)strokes[0]).Pairs.Append(new Pair());
+        Assert.Equal("", ((Stroke)LoadBack(strokes)[0]).Pairs[0].CellInfo.SymbolName);
+    }
+
+    [Fact]
     public void ByteArrayAttributesCarryTheirEntities()
     {
         LineStyle style = Style("Dash", 1, Info("Left", -1)), styleCopy = new LineStyle();

@@ -17,6 +17,12 @@ namespace TALDANEX.Entities.BaseEntityClass
         public AnsiEncodingWriter(Stream AStream)
             : base(AStream, Encoding.Default)
         { }
+
+        /// <summary>写入字符串，null 写作空字符串</summary>
+        public override void Write(string value)
+        {
+            base.Write(value ?? "");
+        }
     }
 
     /// <summary>读取 AnsiEncodingWriter 写入的字段</summary>

@@ -27,7 +27,6 @@ namespace TALDANEX.Entities.LineStyleEntity
 
         private EntiretyTypeEnum m_IsEntirety;
         private string m_ObjectID;
-        private MemoryStream tmpStream;
         private string CLASS_LineStyle = "C5D7AC9F-3A55-440B-8E82-2C8CE451D2C8";
 
         //线型类所独有的属性字段

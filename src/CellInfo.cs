@@ -97,10 +97,10 @@ namespace TALDANEX.Entities.LineStyleEntity
 
         #region 加载和保存对象
         /// <summary>从指定的流中读取实体</summary>
-        /// <param name="Value">流</param>
-        public override void LoadFromStream(Stream Value)
+        /// <param name="AStream">流</param>
+        public override void LoadFromStream(Stream AStream)
         {
-            BinaryReader brValue = new AnsiEncodingReader(Value);
+            BinaryReader brValue = new AnsiEncodingReader(AStream);
             // Read order is X, Y, position mode, angle, angle mode, symbol name. SaveToStream
             // writes the same sequence.
             m_CellPositionX = brValue.ReadDouble();
@@ -114,12 +114,12 @@ namespace TALDANEX.Entities.LineStyleEntity
         }
 
         /// <summary>序列化对象到指定的二进制流</summary>
-        /// <param name="Value">二进制流</param>
-        public override void SaveToStream(Stream Value)
+        /// <param name="AStream">二进制流</param>
+        public override void SaveToStream(Stream AStream)
         {
             // Field order here defines the record layout. LoadFromStream reads the fields back in
             // the same order.
-            BinaryWriter bwValue = new AnsiEncodingWriter(Value);
+            BinaryWriter bwValue = new AnsiEncodingWriter(AStream);
             bwValue.Write(m_CellPositionX);
             bwValue.Write(m_CellPositionY);
             bwValue.Write((int)m_CellPositionMode);

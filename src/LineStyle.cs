@@ -587,7 +587,7 @@ namespace TALDANEX.Entities.LineStyleEntity
 
          /// <summary>验证对象是否可以被插入到集合中</summary>
          /// <param name="Value">验证的对象</param>
-         public bool IsVallidElement(Pair Value)
+         public bool IsValidElement(Pair Value)
          {
              return true;
          }

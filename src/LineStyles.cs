@@ -126,26 +126,26 @@ namespace TALDANEX.Entities.LineStyleEntity
         }
 
         /// <summary>序列化对象到指定的二进制流</summary>
-        /// <param name="Value">二进制流</param>
-        public override void SaveToStream(Stream Value)
+        /// <param name="AStream">二进制流</param>
+        public override void SaveToStream(Stream AStream)
         {
             // Stream layout is the meta class name, then an Int32 count, then each style written
             // by its own SaveToStream in list order.
-            BinaryWriter bwValue = new AnsiEncodingWriter(Value);
+            BinaryWriter bwValue = new AnsiEncodingWriter(AStream);
             int length = m_LineStyles.Count;
             bwValue.Write(m_MetaClassName);
             bwValue.Write(length);
             for (int i = 0; i < length; i++)
             {
-                ((EntityObject)m_LineStyles[i]).SaveToStream(Value);
+                ((EntityObject)m_LineStyles[i]).SaveToStream(AStream);
             }
         }
 
         /// <summary>从指定的二进制流加载对象</summary>
-        /// <param name="Value">二进制流</param>
-        public override void LoadFromStream(Stream Value)
+        /// <param name="AStream">二进制流</param>
+        public override void LoadFromStream(Stream AStream)
         {
-            BinaryReader brValue = new AnsiEncodingReader(Value);
+            BinaryReader brValue = new AnsiEncodingReader(AStream);
             // Reads the header in the same order SaveToStream writes it. The list is cleared only
             // after the header is read.
             m_MetaClassName = brValue.ReadString();
@@ -155,7 +155,7 @@ namespace TALDANEX.Entities.LineStyleEntity
             for (int i = 0; i < length; i++)
             {
                 LS = new LineStyle();
-                LS.LoadFromStream(Value);
+                LS.LoadFromStream(AStream);
                 m_LineStyles.Add(LS);
                 LS = null;
             }

@@ -321,9 +321,9 @@ public class Stroke:GeneralObject
 				case "METACLASSNAME":
 					return MetaClassName;
 				case "CUSTOMPROPERTIES":
-					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter CustomProperties = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+					BinaryFormatter binaryFmt = new BinaryFormatter();
 					tmpStream = new MemoryStream();
-					CustomProperties.Serialize(tmpStream, m_Properties);
+					binaryFmt.Serialize(tmpStream, m_Properties);
 					return tmpStream.GetBuffer();
 				// GetBuffer can include unused capacity beyond the written length. Whoever loads
 				// these bytes reads only the leading fields and ignores the rest.
@@ -462,12 +462,12 @@ public class Stroke:GeneralObject
 			// Layout: a 32-bit size, or -1 when there are no properties, then the entries. The
 			// writer is not disposed, so AStream stays open.
 			BinaryWriter pWriter =  new AnsiEncodingWriter(AStream);
-			int size,length;
+			int size,i;
 
 			// Deal With CustomProperties 
 			//Deal With Properties
-			object[] tmpArray = new object[Value.GetUpperBound(1) + 1]; 
-			object[] tmpArray2 = new object[Value.GetUpperBound(1) + 1];
+			object[] Names = new object[Value.GetUpperBound(1) + 1]; 
+			object[] Values = new object[Value.GetUpperBound(1) + 1];
 
 			// encode -1 for no CustomProperties 
 			size = -1;
@@ -475,10 +475,10 @@ public class Stroke:GeneralObject
 				pWriter.Write(size);
 			for ( int j= 0; j <= Value.GetUpperBound(1); j++)
 			{
-				tmpArray[j] =	Value[0, j];
-				tmpArray2[j] =  Value[1, j];
+				Names[j] =	Value[0, j];
+				Values[j] =  Value[1, j];
 			}
-			if (  !tmpArray.GetType().IsArray ||  !tmpArray2.GetType().IsArray) 
+			if (  !Names.GetType().IsArray ||  !Values.GetType().IsArray) 
 				pWriter.Write(size);
 
 			// otherwise, write length and then CustomProperties 
@@ -486,10 +486,10 @@ public class Stroke:GeneralObject
 			if (size < 0) 
 				pWriter.Write(size);
 			pWriter.Write(size);
-			for (length = 0; length < size; ++length) 
+			for (i = 0; i < size; ++i) 
 			{
-				pWriter.Write(Convert.ToString(tmpArray[length]));
-				pWriter.Write(Convert.ToString(tmpArray2[length]));
+				pWriter.Write(Convert.ToString(Names[i]));
+				pWriter.Write(Convert.ToString(Values[i]));
 			}
 		}
 
@@ -502,9 +502,9 @@ public class Stroke:GeneralObject
 		public void ReadPropertiesFromIStream(Stream AStream, ref object[,] Value)
 		{
 			// Reads a 32-bit entry count, then a name and a value string per entry.
-			BinaryReader pWriter = new AnsiEncodingReader(AStream);
+			BinaryReader pReader = new AnsiEncodingReader(AStream);
 			int i;
-			int count= pWriter.ReadInt32() ;
+			int count= pReader.ReadInt32() ;
 			if (count <0)
 			{
 				return;
@@ -514,9 +514,9 @@ public class Stroke:GeneralObject
 			Value = new object[2,count];
 			for ( i = 0; i < Value.GetUpperBound(1) + 1; i++)
 			{
-				Attr[i] = pWriter.ReadString();
+				Attr[i] = pReader.ReadString();
 				Value[0,i]=Attr[i];
-				AttrValue[i] = pWriter.ReadString();
+				AttrValue[i] = pReader.ReadString();
 				Value[1,i]=AttrValue[i];
 			}
 			

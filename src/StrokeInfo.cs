@@ -204,10 +204,9 @@ public class StrokeInfo:GeneralObject
 					// Serialises m_Properties with BinaryFormatter. GetBuffer returns the whole
 					// internal buffer, which can be longer than the bytes written, so callers get
 					// trailing zero bytes.
-					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter CustomProperties = new
-						System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+					BinaryFormatter binaryFmt = new BinaryFormatter();
 					tmpStream = new MemoryStream();
-					CustomProperties.Serialize(tmpStream, m_Properties);
+					binaryFmt.Serialize(tmpStream, m_Properties);
 					return tmpStream.GetBuffer();
 				case "STROKENAME":
 					return StrokeName;
@@ -280,12 +279,12 @@ public class StrokeInfo:GeneralObject
 			// The writer is not disposed, so AStream stays open for the caller after this method
 			// returns.
 			BinaryWriter pWriter =  new AnsiEncodingWriter(AStream);
-			int size,length;
+			int size,i;
 
 			// Deal With CustomProperties 
 			//Deal With Properties
-			object[] tmpArray = new object[Value.GetUpperBound(1) + 1]; 
-			object[] tmpArray2 = new object[Value.GetUpperBound(1) + 1];
+			object[] Names = new object[Value.GetUpperBound(1) + 1]; 
+			object[] Values = new object[Value.GetUpperBound(1) + 1];
 
 			// encode -1 for no CustomProperties 
 			size = -1;
@@ -293,10 +292,10 @@ public class StrokeInfo:GeneralObject
 				pWriter.Write(size);
 			for ( int j= 0; j <= Value.GetUpperBound(1); j++)
 			{
-				tmpArray[j] =	Value[0, j];
-				tmpArray2[j] =  Value[1, j];
+				Names[j] =	Value[0, j];
+				Values[j] =  Value[1, j];
 			}
-			if (  !tmpArray.GetType().IsArray ||  !tmpArray2.GetType().IsArray) 
+			if (  !Names.GetType().IsArray ||  !Values.GetType().IsArray) 
 				pWriter.Write(size);
 
 			// otherwise, write length and then CustomProperties 
@@ -304,10 +303,10 @@ public class StrokeInfo:GeneralObject
 			if (size < 0) 
 				pWriter.Write(size);
 			pWriter.Write(size);
-			for (length = 0; length < size; ++length) 
+			for (i = 0; i < size; ++i) 
 			{
-				pWriter.Write(Convert.ToString(tmpArray[length]));
-				pWriter.Write(Convert.ToString(tmpArray2[length]));
+				pWriter.Write(Convert.ToString(Names[i]));
+				pWriter.Write(Convert.ToString(Values[i]));
 			}
 		}
 
@@ -321,9 +320,9 @@ public class StrokeInfo:GeneralObject
 		{
 			// The property block starts with a 32-bit count, followed by name and value string
 			// pairs in that order.
-			BinaryReader pWriter = new AnsiEncodingReader(AStream);
+			BinaryReader pReader = new AnsiEncodingReader(AStream);
 			int i;
-			int count= pWriter.ReadInt32() ;
+			int count= pReader.ReadInt32() ;
 			if (count <0)
 			{
 				return;
@@ -335,9 +334,9 @@ public class StrokeInfo:GeneralObject
 			// writer.
 			for ( i = 0; i < Value.GetUpperBound(1) + 1; i++)
 			{
-				Attr[i] = pWriter.ReadString();
+				Attr[i] = pReader.ReadString();
 				Value[0,i]=Attr[i];
-				AttrValue[i] = pWriter.ReadString();
+				AttrValue[i] = pReader.ReadString();
 				Value[1,i]=AttrValue[i];
 			}
 			

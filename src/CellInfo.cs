@@ -521,7 +521,7 @@ namespace TALDANEX.Entities.LineStyleEntity
             bwValue.Write(Count);
             for (int i = 0; i < Count; i++)
             {
-                ((Stroke)m_FStrokes[i]).SaveToStream(AStream);
+                m_FStrokes[i].SaveToStream(AStream);
             }
         }
     }

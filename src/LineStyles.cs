@@ -137,7 +137,7 @@ namespace TALDANEX.Entities.LineStyleEntity
             bwValue.Write(length);
             for (int i = 0; i < length; i++)
             {
-                ((EntityObject)m_LineStyles[i]).SaveToStream(AStream);
+                m_LineStyles[i].SaveToStream(AStream);
             }
         }
 

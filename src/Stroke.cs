@@ -329,7 +329,7 @@ public class Stroke:GeneralObject
 				// these bytes reads only the leading fields and ignores the rest.
 				case "PAIRS":
 					tmpStream = new MemoryStream();
-					((EntityObject)m_Pairs).SaveToStream(tmpStream);
+					m_Pairs.SaveToStream(tmpStream);
 					return tmpStream.GetBuffer();
 				case "COLOR":
 					return Color;
@@ -339,19 +339,19 @@ public class Stroke:GeneralObject
 					return EndWidth;
 				case "CELLPOLYLINESTART":
 					tmpStream = new MemoryStream();
-					((EntityObject)m_CellPolylineStart).SaveToStream(tmpStream);
+					m_CellPolylineStart.SaveToStream(tmpStream);
 					return tmpStream.GetBuffer();
 				case "CELLPOLYLINEEND":
 					tmpStream = new MemoryStream();
-					((EntityObject)m_CellPolylineEnd).SaveToStream(tmpStream);
+					m_CellPolylineEnd.SaveToStream(tmpStream);
 					return tmpStream.GetBuffer();
 				case "CELLLINESTART":
 					tmpStream = new MemoryStream();
-					((EntityObject)m_CellLineStart).SaveToStream(tmpStream);
+					m_CellLineStart.SaveToStream(tmpStream);
 					return tmpStream.GetBuffer();
 				case "CELLLINEEND":
 					tmpStream = new MemoryStream();
-					((EntityObject)m_CellLineEnd).SaveToStream(tmpStream);
+					m_CellLineEnd.SaveToStream(tmpStream);
 					return tmpStream.GetBuffer();
 				case "VARSEGMENTPOS":
 					return VarSegmentPos;
@@ -361,7 +361,7 @@ public class Stroke:GeneralObject
 					return Name;
 				// Unknown names are handed to m_Properties, which returns what SetAttrByName kept.
 				default : 
-					return (m_Properties).GetProperties();
+					return m_Properties.GetProperties();
 			}
 			
 		}
@@ -398,7 +398,7 @@ public class Stroke:GeneralObject
 				// replacing it. The array must start with that entity's own stream layout.
 				case "PAIRS":
 					tmpStream = new MemoryStream((byte[])AttrValue);
-					((EntityObject)m_Pairs).LoadFromStream(tmpStream);
+					m_Pairs.LoadFromStream(tmpStream);
 					break;
 				case "COLOR":
 					// Convert accepts any numeric or numeric-string value; null becomes 0.
@@ -412,19 +412,19 @@ public class Stroke:GeneralObject
 					break;
 				case "CELLPOLYLINESTART":
 					tmpStream = new MemoryStream((byte[])AttrValue);
-					((EntityObject)m_CellPolylineStart).LoadFromStream(tmpStream);
+					m_CellPolylineStart.LoadFromStream(tmpStream);
 					break;
 				case "CELLPOLYLINEEND":
 					tmpStream = new MemoryStream((byte[])AttrValue);
-					((EntityObject)m_CellPolylineEnd).LoadFromStream(tmpStream);
+					m_CellPolylineEnd.LoadFromStream(tmpStream);
 					break;
 				case "CELLLINESTART":
 					tmpStream = new MemoryStream((byte[])AttrValue);
-					((EntityObject)m_CellLineStart).LoadFromStream(tmpStream);
+					m_CellLineStart.LoadFromStream(tmpStream);
 					break;
 				case "CELLLINEEND":
 					tmpStream = new MemoryStream((byte[])AttrValue);
-					((EntityObject)m_CellLineEnd).LoadFromStream(tmpStream);
+					m_CellLineEnd.LoadFromStream(tmpStream);
 					break;
 				case "VARSEGMENTPOS":
 					VarSegmentPos	 = Convert.ToInt32(AttrValue);
@@ -436,7 +436,7 @@ public class Stroke:GeneralObject
 					Name = (string)AttrValue;
 					break;
 				default : 
-					(m_Properties).SetProperties(AttrValue);
+					m_Properties.SetProperties(AttrValue);
 					break;
 			}			
 		}	
@@ -539,14 +539,14 @@ public class Stroke:GeneralObject
 			m_IsEntirety = (EntiretyTypeEnum)reader.ReadInt32();
 			m_ObjectID= reader.ReadString();
 			m_MetaClassName = reader.ReadString();
-			((EntityObject)m_Pairs).LoadFromStream(AStream);
+			m_Pairs.LoadFromStream(AStream);
 			m_Color= reader.ReadInt32();
 			m_StartWidth= reader.ReadDouble();
 			m_EndWidth = reader.ReadDouble();
-			((EntityObject)m_CellLineStart).LoadFromStream(AStream);
-			((EntityObject)m_CellLineEnd).LoadFromStream(AStream);
-			((EntityObject)m_CellPolylineStart).LoadFromStream( AStream);
-			((EntityObject)m_CellPolylineEnd).LoadFromStream( AStream);
+			m_CellLineStart.LoadFromStream(AStream);
+			m_CellLineEnd.LoadFromStream(AStream);
+			m_CellPolylineStart.LoadFromStream( AStream);
+			m_CellPolylineEnd.LoadFromStream( AStream);
 			m_VarSegmentPos= reader.ReadInt32();
 			m_CellSize= reader.ReadDouble();
 			// Name is the final field in the record.
@@ -564,20 +564,20 @@ public class Stroke:GeneralObject
 			// records begin with the same three fields.
 			BinaryWriter writer = new AnsiEncodingWriter(AStream);
 			writer.Write((int)m_IsEntirety);
-			writer.Write((string)m_ObjectID);
-			writer.Write((string)m_MetaClassName);
-			((EntityObject)m_Pairs).SaveToStream(AStream);
-			writer.Write((Int32)m_Color);
-			writer.Write((double)m_StartWidth);
-			writer.Write((double)m_EndWidth);
-			((EntityObject)m_CellLineStart).SaveToStream( AStream);
-			((EntityObject)m_CellLineEnd).SaveToStream( AStream);
-			((EntityObject)m_CellPolylineStart).SaveToStream( AStream);
-			((EntityObject)m_CellPolylineEnd).SaveToStream( AStream);
-			writer.Write((int)m_VarSegmentPos);
+			writer.Write(m_ObjectID);
+			writer.Write(m_MetaClassName);
+			m_Pairs.SaveToStream(AStream);
+			writer.Write(m_Color);
+			writer.Write(m_StartWidth);
+			writer.Write(m_EndWidth);
+			m_CellLineStart.SaveToStream( AStream);
+			m_CellLineEnd.SaveToStream( AStream);
+			m_CellPolylineStart.SaveToStream( AStream);
+			m_CellPolylineEnd.SaveToStream( AStream);
+			writer.Write(m_VarSegmentPos);
 			writer.Write(m_CellSize);
-			// The (string) cast is only a type hint; AnsiEncodingWriter writes a null name as "".
-			writer.Write((string)m_Name);
+			// AnsiEncodingWriter writes a null name as "".
+			writer.Write(m_Name);
 		}
 #endregion
 

@@ -215,7 +215,7 @@ public class StrokeInfo:GeneralObject
 				// Any name not listed here goes to m_Properties, and the caller receives what
 				// SetAttrByName kept there.
 				default : 
-					return (m_Properties).GetProperties();
+					return m_Properties.GetProperties();
 			}
 			
 		}
@@ -253,7 +253,7 @@ public class StrokeInfo:GeneralObject
 					StrokePos =	Convert.ToDouble(AttrValue);
 					break;
 				default : 
-					(m_Properties).SetProperties(AttrValue);
+					m_Properties.SetProperties(AttrValue);
 					break;
 			}			
 		}	
@@ -372,11 +372,11 @@ public class StrokeInfo:GeneralObject
 			// writer is left undisposed so AStream remains usable.
 			BinaryWriter writer = new AnsiEncodingWriter(AStream);
 			writer.Write((int)m_IsEntirety);
-			writer.Write((string)m_ObjectID);
-			writer.Write((string)m_MetaClassName);
-			// m_StrokeName is written without a cast; AnsiEncodingWriter writes null as "".
+			writer.Write(m_ObjectID);
+			writer.Write(m_MetaClassName);
+			// AnsiEncodingWriter writes a null string as "".
 			writer.Write(m_StrokeName);
-			writer.Write((double)m_StrokePos);
+			writer.Write(m_StrokePos);
 		}
 #endregion
 

@@ -181,7 +181,7 @@ namespace TALDANEX.Entities.LineStyleEntity
             bwValue.Write(Count);
             for (i = 0; i < Count; i++)
             {
-                ((StrokeInfo)m_FStrokeInfos[i]).SaveToStream(AStream); 
+                m_FStrokeInfos[i].SaveToStream(AStream); 
             }
         }
         #endregion

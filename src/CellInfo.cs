@@ -494,8 +494,6 @@ namespace TALDANEX.Entities.LineStyleEntity
                 SK = new Stroke();
                 SK.LoadFromStream(AStream);
                 m_FStrokes.Add(SK);
-                SK = null;
-
             }
         }
 

@@ -126,7 +126,6 @@ namespace TALDANEX.Entities.LineStyleEntity
             {
                 Properties[1, l] = Values[l];
             }
-            Values = null;
         }
         #endregion
 
@@ -244,8 +243,6 @@ namespace TALDANEX.Entities.LineStyleEntity
                     MetaClassName = AttrValue.ToString();
                     break; 
                 case "CUSTOMPROPERTIES":
-                    MemoryStream ms = new MemoryStream();
-                    byte[] data = ms.GetBuffer();
                     break; 
                 case "STROKEINFOS":
                     // AttrValue must be a byte[] holding the StrokeInfos stream layout. Any other
@@ -340,16 +337,12 @@ namespace TALDANEX.Entities.LineStyleEntity
             int Count;
             Count = brValue.ReadInt32();
             if (Count < 0) return;
-            string[] Names = new string[Count];
-            string[] Values = new string[Count];
             Value = new object[2, Count];
             i = 0;
             while (i < Value.GetUpperBound(1) + 1)
             {
-                Names[i] = brValue.ReadString();
-                Value[0, i] = Names[i];
-                Values[i] = brValue.ReadString();
-                Value[1, i] = Values[i];
+                Value[0, i] = brValue.ReadString();
+                Value[1, i] = brValue.ReadString();
                 i++;
             }
         }

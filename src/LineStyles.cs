@@ -157,7 +157,6 @@ namespace TALDANEX.Entities.LineStyleEntity
                 LS = new LineStyle();
                 LS.LoadFromStream(AStream);
                 m_LineStyles.Add(LS);
-                LS = null;
             }
         }
 

@@ -300,7 +300,6 @@ public class Stroke:GeneralObject
 			{
 				Properties[1, i] =Values[i];
 			}
-			Values = null;
 		}
 		/// <summary>
 		/// 根据属性的名字取得相应的属性的值
@@ -392,7 +391,6 @@ public class Stroke:GeneralObject
 					break;
 				case "CUSTOMPROPERTIES":
 					tmpStream = new MemoryStream((byte[])AttrValue);
-					byte[] aArray = tmpStream.ToArray();
 					break;
 				// Byte-array attributes reload the existing embedded instance rather than
 				// replacing it. The array must start with that entity's own stream layout.
@@ -509,15 +507,11 @@ public class Stroke:GeneralObject
 			{
 				return;
 			}
-			string[] Attr = new string[count];
-			string[] AttrValue = new string[count];
 			Value = new object[2,count];
 			for ( i = 0; i < Value.GetUpperBound(1) + 1; i++)
 			{
-				Attr[i] = pReader.ReadString();
-				Value[0,i]=Attr[i];
-				AttrValue[i] = pReader.ReadString();
-				Value[1,i]=AttrValue[i];
+				Value[0,i] = pReader.ReadString();
+				Value[1,i] = pReader.ReadString();
 			}
 			
 		}

@@ -180,7 +180,6 @@ public class StrokeInfo:GeneralObject
 			{
 			Properties[1, i] =Values[i];
 			}
-			Values = null;
 		}
 		/// <summary>
 		/// 根据属性的名字取得相应的属性的值
@@ -243,8 +242,6 @@ public class StrokeInfo:GeneralObject
 					MetaClassName =	AttrValue.ToString();
 					break;
 				case "CUSTOMPROPERTIES":
-					MemoryStream CustomProperties = new MemoryStream();
-					byte[] aArray = CustomProperties.GetBuffer();
 					break;
 				case "STROKENAME":
 					StrokeName =	AttrValue.ToString();
@@ -327,17 +324,13 @@ public class StrokeInfo:GeneralObject
 			{
 				return;
 			}
-			string[] Attr = new string[count];
-			string[] AttrValue = new string[count];
 			Value = new object[2,count];
 			// Each entry reads a name string and then a value string, and the order must match the
 			// writer.
 			for ( i = 0; i < Value.GetUpperBound(1) + 1; i++)
 			{
-				Attr[i] = pReader.ReadString();
-				Value[0,i]=Attr[i];
-				AttrValue[i] = pReader.ReadString();
-				Value[1,i]=AttrValue[i];
+				Value[0,i] = pReader.ReadString();
+				Value[1,i] = pReader.ReadString();
 			}
 			
 		}

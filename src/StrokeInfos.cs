@@ -149,10 +149,8 @@ namespace TALDANEX.Entities.LineStyleEntity
             // Read layout is a meta class name string, an Int32 count, then the entries.
             BinaryReader brValue = new AnsiEncodingReader(AStream);
             StrokeInfo temp;
-            string strMetaClassname;
             int Count;
-            strMetaClassname = brValue.ReadString();
-            m_MetaClassName = strMetaClassname;
+            m_MetaClassName = brValue.ReadString();
             Count = brValue.ReadInt32();
             // The list is cleared only after the header is read, so an exception while reading the
             // header leaves the old entries in place.
